@@ -1,0 +1,18 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    /**
+     * Provides access to the player stats data in the Stats API.
+     */
+    public interface Stats
+    {
+        /**
+         * Loads a player's game play statistics. These include engagement and spend information.
+         *
+         * @param apiClient The API client to use.
+         * @param forceReload Whether the stats should be reloaded or not.
+         */
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
+    }
+}
