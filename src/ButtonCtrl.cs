@@ -28,7 +28,7 @@ public class ButtonCtrl : MonoBehaviour
         // Only the chosen mode is stored here. Each tab's ButtonUp then compares it with its own
         // mode and opens or closes itself.
         DataMng.Instance.CurrentGameMode = MyGameMode;       
-        if (MyGameMode == eGameMode.Message)
+        if (MyGameMode == eGameMode.Home)
         {
             SoundMng.Instance.Play_UI_Bell();           
         }
@@ -49,7 +49,7 @@ public class ButtonCtrl : MonoBehaviour
             mMyImage.sprite = DataMng.Instance.ImageActive;
             MyScene.SetActive(true);
 
-            if (MyGameMode != eGameMode.Message)
+            if (MyGameMode != eGameMode.Home)
             {
                 DataMng.Instance.EffectMng.MoneyOff();
                 EventMng.Instance.HomeObjecktActive(false);
@@ -59,8 +59,8 @@ public class ButtonCtrl : MonoBehaviour
                 EventMng.Instance.HomeObjecktActive(true);
             }
 
-            // The From object is visible only on the Message and Food tabs.
-            if (MyGameMode == eGameMode.Message || MyGameMode == eGameMode.Food)
+            // The From object is visible only on the Home and Food tabs.
+            if (MyGameMode == eGameMode.Home || MyGameMode == eGameMode.Food)
                 DataMng.Instance.From.SetActive(true);
             else
                 DataMng.Instance.From.SetActive(false);
@@ -68,7 +68,7 @@ public class ButtonCtrl : MonoBehaviour
         }
         else
         {
-            if (MyGameMode == eGameMode.Message)
+            if (MyGameMode == eGameMode.Home)
             {
     
                     mMyImage.sprite = DataMng.Instance.Image_Bell;

@@ -60,7 +60,7 @@ public class CustomerMng : MonoBehaviour
             mCustomerList[1].GetComponent<CustomerCtrl>().SpriteImgChange();
 
             // The food number is accepted only in [CurrentMap, CurrentMap + 9), using the enum's
-            // int value. For Map02 (1) that is 1 to 9. Otherwise the map's own int value is used.
+            // int value. For Map02 (10) that is 10 to 18. Otherwise the map's own int value is used.
             if (DataMng.Instance.DifficultFoodNumber < (int)DataMng.Instance.CurrentMap + 9 &&
                 DataMng.Instance.DifficultFoodNumber >= (int)DataMng.Instance.CurrentMap)
             {
@@ -163,7 +163,7 @@ public class CustomerMng : MonoBehaviour
 
 
             if (FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count > 0 &&
-                DataMng.Instance.CurrentGameMode == eGameMode.Bank)
+                DataMng.Instance.CurrentGameMode == eGameMode.Home)
             {
                 int Index = 0;
                 GameObject Tempobj = null;

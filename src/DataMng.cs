@@ -2,11 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum eGameMode
-{Bank, One, Allin }
-public enum eMap
-{Map01, Map02, Map03, Map04, Map05, Map06, None}
-
 /// <summary>
 /// Scene-wide data holder, reached through Instance.
 /// </summary>
@@ -530,7 +525,7 @@ public class DataMng : MonoBehaviour {
 
 
     /// <summary>
-    /// Map01 to Map05 give 0 to 4. Map06 and None both give 5.
+    /// Map01 to Map05 give 0 to 4. Max, the last area, gives 5.
     /// </summary>
     public int CurrentMapConverter()
     {

@@ -136,11 +136,11 @@ public class EventMng : MonoBehaviour
     //디버깅 용
     public void TestDifficult()
     {
-        if (DataMng.Instance.CurrentGameMode != eGameMode.NormalGame)
+        if (DataMng.Instance.CurrentGameMode != eGameMode.Home)
             return;
 
         //음식이 0개 일 때, 컨버터 칸막이 안차있으면 리턴
-        if (FoodMng.Instance.CurrentMapFoodList[DataMng.Instance.CurrentMap].Count <= 0)
+        if (FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count <= 0)
             return;
         if (!DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()])
             return;
@@ -202,7 +202,7 @@ public class EventMng : MonoBehaviour
             // because the first 60 second wait ends long after Start has finished.
             yield return mDelray;
             //음식이 0개 일 때, 컨버터 칸막이 안차있으면 리턴
-            if (DataMng.Instance.CurrentGameMode != eGameMode.NormalGame || FoodMng.Instance.CurrentMapFoodList[DataMng.Instance.CurrentMap].Count <= 0 || !DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] 
+            if (DataMng.Instance.CurrentGameMode != eGameMode.Home || FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count <= 0 || !DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] 
                 || Granfartehr.activeSelf == true || DataMng.Instance.CurrentMap == eMap.Max)
             {
                 // No complaint while outside normal play, with no food on the map, without this
@@ -268,7 +268,7 @@ public class EventMng : MonoBehaviour
 
             
 
-            if (DataMng.Instance.CurrentGameMode != eGameMode.NormalGame || DataMng.Instance.Money < 1000)
+            if (DataMng.Instance.CurrentGameMode != eGameMode.Home || DataMng.Instance.Money < 1000)
             {
                 continue;
             }
@@ -296,7 +296,7 @@ public class EventMng : MonoBehaviour
             // 광고가 실패할 경우 다시 while
             if (!UnityAdsMng.instance.ShowMovieChek())
                 continue;
-            if (DataMng.Instance.CurrentGameMode != eGameMode.NormalGame)
+            if (DataMng.Instance.CurrentGameMode != eGameMode.Home)
             {
                 continue;
             }
@@ -347,7 +347,7 @@ public class EventMng : MonoBehaviour
             // 광고가 실패할 경우 다시 while
             if (!UnityAdsMng.instance.ShowMovieChek())
                 continue;
-            if (DataMng.Instance.CurrentGameMode != eGameMode.NormalGame || DataMng.Instance.CurrentMap == eMap.Max)
+            if (DataMng.Instance.CurrentGameMode != eGameMode.Home || DataMng.Instance.CurrentMap == eMap.Max)
             {
                 continue;
             }
@@ -393,7 +393,7 @@ public class EventMng : MonoBehaviour
             // 광고가 실패할 경우 다시 while
             if (!UnityAdsMng.instance.ShowMovieChek())
                 continue;
-            if (DataMng.Instance.CurrentGameMode != eGameMode.NormalGame)
+            if (DataMng.Instance.CurrentGameMode != eGameMode.Home)
             {
                 continue;
             }
@@ -1345,7 +1345,7 @@ public class EventMng : MonoBehaviour
 
             // Auto-mixing happens only in normal play, below the food cap, with this area's
             // blender owned, and outside the last area.
-            if (DataMng.Instance.CurrentGameMode == eGameMode.NormalGame && !Instance.AutoFoodSizeOver() && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()]
+            if (DataMng.Instance.CurrentGameMode == eGameMode.Home && !Instance.AutoFoodSizeOver() && DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()]
                 && DataMng.Instance.CurrentMap != eMap.Max)
             {
                 DataMng.Instance.BlenderObj.Mixer_Click_Down();

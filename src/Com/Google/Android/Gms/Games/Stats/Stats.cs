@@ -13,6 +13,6 @@ namespace Com.Google.Android.Gms.Games.Stats
          * @param apiClient The API client to use.
          * @param forceReload Whether the stats should be reloaded or not.
          */
-        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
+        PendingResult<Stats_LoadPlayerStatsResult> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
     }
 }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// Shell until its issue fills it.
+public class UpgradeCtrl : MonoBehaviour
+{
+    public int State;
+}

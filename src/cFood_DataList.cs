@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+[System.Serializable]
+public class cFood_DataList
+{
+    public List<cFood_Data> List;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+[System.Serializable]
+public class cObj_DataList
+{
+    public List<cObj_Data> List;
+}
