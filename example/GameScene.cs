@@ -226,12 +226,6 @@ public static class GameScene
         Event.Fight_Image = Img("FightPlayer", Fight).gameObject;
         Btn("FightStart", Fight, Event.FightGameStart);
 
-        var Test = Go("Debug", Ui);
-        Btn("TestDifficult", Test, Event.TestDifficult);
-        Btn("TestFight", Test, Event.TestFight);
-        Btn("TestNextStage", Test, Event.TestNextStage);
-        Btn("TestNextPopUp", Test, Event.TestNextPopUp);
-        Btn("TestMoneyUp", Test, Event.TestMoneyUp);
 
         // The character picker of a first run.
         var Pick = Go("CharacterPick", Ui);

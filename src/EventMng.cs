@@ -451,6 +451,17 @@ public class EventMng : MonoBehaviour
         StartCoroutine(testFight);
     }
 
+    // The fight screen's start button: leaves home and loads the minigame on top.
+    public void FightGameStart()
+    {
+        DataMng.Instance.Home.SetActive(false);
+        DataMng.Instance.UiAll.SetActive(false);
+        DataMng.Instance.CurrentGameMode = eGameMode.MiniGame;
+        SoundMng.Instance.Pause_HomeBgm();
+        SoundMng.Instance.Play_Mini_Bgm();
+        UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("MiniGameScene", UnityEngine.SceneManagement.LoadSceneMode.Additive);
+    }
+
     //피버 중일 때 기다린다.
     private IEnumerator isPiver()
     {

@@ -1,6 +1,9 @@
 using UnityEngine;
+using Firebase.Analytics;
 
-// Shell until its issue fills it.
+/// <summary>
+/// Analytics events, logged by their enum names.
+/// </summary>
 public class FirebaseMng : MonoBehaviour
 {
     public static FirebaseMng instance;
@@ -9,6 +12,19 @@ public class FirebaseMng : MonoBehaviour
         BLENDER2_BUY, BLENDER3_BUY, BLENDER4_BUY, BLENDER5_BUY, FOOD_BUY,
         PLACE1_OPEN, PLACE2_OPEN, PLACE3_OPEN, PLACE4_OPEN, PLACE5_OPEN, FESTIVAL_START
     }
-    public void FirebaseLog(FBEventType Type) { }
-    public void FirebaseLog(FBEventType Type, int Value) { }
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public void FirebaseLog(FBEventType Type)
+    {
+        FirebaseAnalytics.LogEvent(Type.ToString());
+    }
+
+    public void FirebaseLog(FBEventType Type, int Value)
+    {
+        FirebaseAnalytics.LogEvent(Type.ToString(), "value", Value);
+    }
 }

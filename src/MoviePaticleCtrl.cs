@@ -1,7 +1,21 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-// Shell until its issue fills it.
+/// <summary>
+/// On each ad offer. An offer that timed out is put back as the scene placed it.
+/// </summary>
 public class MoviePaticleCtrl : MonoBehaviour
 {
-    public void ActiveButton() { }
+    Vector3 mFristPos;
+
+    void Awake()
+    {
+        mFristPos = transform.position;
+    }
+
+    public void ActiveButton()
+    {
+        GetComponent<Button>().interactable = true;
+        transform.position = mFristPos;
+    }
 }

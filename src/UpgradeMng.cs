@@ -31,6 +31,12 @@ public class UpgradeMng : MonoBehaviour
     public GameObject FoodList;
     public GameObject LastFoodList;
 
+    // TruckUpgradeDataInitEvent redraws the list as opening it does.
+    private void Awake()
+    {
+        EventMng.Instance.UpgradeDataInitEvent += OnEnable;
+    }
+
     /// <summary>
     /// eMap.Max shows the last page, which starts at food 37, the first food of Map05.
     /// </summary>
