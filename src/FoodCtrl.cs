@@ -445,6 +445,8 @@ public class FoodCtrl : MonoBehaviour
         // the stage.
         if((Data.ID == ((int)DataMng.Instance.CurrentMap + 9) && DataMng.Instance.CurrentMap != eMap.Max) || (!DataMng.Instance.FindFrom[5] && Data.ID == 46))// 샌드위치가 만들어졌을 때 다음 스테이지로 이동
         {
+            // Pooling this food stops its TouchEnd, so the merge window is reopened here.
+            FoodMng.Instance.isAddOn = true;
             if (DataMng.Instance.IsFestival == false)
             {
                 Push();
