@@ -14,7 +14,7 @@ public class Texture : Object
     public int height { get; protected set; }
 }
 
-public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
 // Pixels row 0 at the bottom, as in Unity.
 public class Texture2D : Texture
@@ -26,8 +26,6 @@ public class Texture2D : Texture
     {
         this.width = width; this.height = height; format = textureFormat; px = new Color32[width * height];
     }
-    public Color GetPixel(int x, int y) => px[y * width + x];
-    public void SetPixel(int x, int y, Color color) => px[y * width + x] = color;
     // There is no rendered frame, so the copied pixels are blank (opaque black).
     public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
     {
@@ -117,11 +115,10 @@ public class Texture2D : Texture
 public class Sprite : Object
 {
     public Rect rect { get; private set; }
-    public Texture2D texture { get; private set; }
-    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) => new Sprite { texture = texture, rect = rect };
+    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) => new Sprite { rect = rect };
 }
 
-public class Font : Object { public Font(string name = null) { this.name = name; } }
+public class Font : Object { }
 
 public class AudioClip : Object { public float length; }
 
@@ -129,15 +126,11 @@ public class AudioSource : Behaviour
 {
     public AudioClip clip;
     public bool loop;
-    public float volume = 1;
     [NonSerialized] bool play, paused;
     [NonSerialized] double end, left, shots;
-    public bool isPlaying => play && (loop || Engine.now < end) || Engine.now < shots;
     public void Play() { play = clip != null; paused = false; end = Engine.now + (clip?.length ?? 0); }
     public void Pause() { if (!play) return; paused = true; play = false; left = end - Engine.now; }
-    public void UnPause() { if (!paused) return; paused = false; play = true; end = Engine.now + left; }
     public void Stop() { play = paused = false; shots = 0; }
-    public void PlayOneShot(AudioClip clip, float volumeScale = 1) => shots = Math.Max(shots, Engine.now + clip.length);
 }
 
 // Filled by the host: each state's clip length in seconds and the animation-event method sent at its end.
@@ -180,5 +173,4 @@ public class SpriteRenderer : Renderer
 {
     public Sprite sprite;
     public Color color = Color.white;
-    public bool flipX, flipY;
 }

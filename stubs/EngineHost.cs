@@ -16,8 +16,6 @@ static class Engine
     internal static List<Collider2D> colliders = new();
     internal static List<Rigidbody2D> bodies = new();
     internal static List<Camera> cameras = new();
-    internal static List<(Object o, double t)> timed = new();
-    internal static List<(MonoBehaviour b, string m, double t)> invokes = new();
     internal static List<SceneReg> regs = new();
     internal static List<SceneData> loaded = new();
     internal static List<AsyncOperation> ops = new();
@@ -36,7 +34,7 @@ public static class EngineHost
     {
         foreach (var g in Engine.objects) { foreach (var c in g.comps) c.dead = true; g.dead = true; }
         Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.cos.Clear(); Engine.tweens.Clear(); Engine.animators.Clear();
-        Engine.colliders.Clear(); Engine.bodies.Clear(); Engine.cameras.Clear(); Engine.timed.Clear(); Engine.invokes.Clear();
+        Engine.colliders.Clear(); Engine.bodies.Clear(); Engine.cameras.Clear();
         Engine.regs.Clear(); Engine.loaded.Clear(); Engine.ops.Clear(); Engine.contacts.Clear(); Engine.triggers.Clear(); Engine.log.Clear();
         Engine.ddol = Engine.building = null;
         Engine.loaded.Add(Engine.active = new SceneData { name = "Untitled", index = -1, loaded = true });
@@ -66,7 +64,7 @@ public static class EngineHost
     public static void LoadFirstScene() => SceneManager.Activate(Engine.regs.Find(r => r.index == 0), LoadSceneMode.Single);
 
     // One frame of 1/60 s: input, Start, fixed steps (FixedUpdate, physics, WaitForFixedUpdate), Update,
-    // yield null / WaitForSeconds / Invoke, tweens, animators, LateUpdate, WaitForEndOfFrame, timed Destroy, scene operations.
+    // yield null / WaitForSeconds, tweens, animators, LateUpdate, WaitForEndOfFrame, scene operations.
     public static void Frame()
     {
         Engine.frame++;
@@ -86,12 +84,10 @@ public static class EngineHost
         }
         Each(b => b.update);
         Coroutine.Resume(Coroutine.Frame);
-        foreach (var v in Engine.invokes.FindAll(v => v.t <= Engine.now + 1e-6)) { Engine.invokes.Remove(v); if (v.b) Msgs.Call(v.b, v.m); }
         DG.Tweening.Tween.Step(Time.deltaTime);
         foreach (var a in Engine.animators.ToArray()) a.Tick(Time.deltaTime);
         Each(b => b.lateUpdate);
         Coroutine.Resume(Coroutine.EndOfFrame);
-        foreach (var v in Engine.timed.FindAll(v => v.t <= Engine.now + 1e-6)) { Engine.timed.Remove(v); Object.Destroy(v.o); }
         SceneManager.Step();
         Engine.objects.RemoveAll(g => g.dead); B.RemoveAll(b => b.dead); Engine.cos.RemoveAll(c => c.done); Engine.animators.RemoveAll(a => a.dead);
         Engine.colliders.RemoveAll(c => c.dead); Engine.bodies.RemoveAll(r => r.dead); Engine.cameras.RemoveAll(c => c.dead);

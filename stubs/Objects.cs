@@ -5,15 +5,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine;
 
 [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-public sealed class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-public sealed class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public sealed class RequireComponent : Attribute { internal readonly Type[] types; public RequireComponent(Type a, Type b = null) { types = new[] { a, b }; } }
 
@@ -36,7 +31,6 @@ public class Object
         else if (o is Component c) c.Kill();
         else o.dead = true;
     }
-    public static void Destroy(Object o, float t) { if (t <= 0) Destroy(o); else Engine.timed.Add((o, Engine.now + t)); }
     public static void DestroyImmediate(Object o) => Destroy(o);
     public static void DontDestroyOnLoad(Object o)
     {
@@ -60,7 +54,6 @@ public class Object
     }
 
     public static Object FindObjectOfType(Type t) => Found(t).FirstOrDefault();
-    public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     public static T[] FindObjectsOfType<T>() where T : Object => Found(typeof(T)).Cast<T>().ToArray();
     static IEnumerable<Object> Found(Type t)
     {
@@ -81,7 +74,6 @@ public sealed class GameObject : Object
     internal SceneData sc;
     internal bool act = true;
     public string tag = "Untagged";
-    public int layer;
     public Transform transform { get; private set; }
 
     public GameObject(string name = "New Game Object", params Type[] components)
@@ -91,12 +83,9 @@ public sealed class GameObject : Object
         foreach (var t in components) AddComponent(t);
     }
     public GameObject gameObject => this;
-    public Scene scene => new Scene(sc);
     public bool activeSelf => act;
     public bool activeInHierarchy => act && (transform.par is null || transform.par.go.activeInHierarchy);
     internal bool Live => sc != null && sc != Engine.building && !dead;
-    public bool CompareTag(string t) => tag == t;
-    public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.Live && g.activeInHierarchy && g.name == name);
 
     public void SetActive(bool v)
     {
@@ -168,12 +157,6 @@ public sealed class GameObject : Object
     public T GetComponent<T>() { foreach (var c in comps) if (c is T x) return x; return default; }
     public Component GetComponent(Type t) => comps.FirstOrDefault(t.IsInstanceOfType);
     public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-    public T GetComponentInChildren<T>()
-    {
-        if (activeInHierarchy && GetComponent<T>() is T x) return x;
-        foreach (var k in transform.kids) if (k.go.GetComponentInChildren<T>() is T y) return y;
-        return default;
-    }
     // Calls the named method on each MonoBehaviour here (none when the object is inactive).
     public void SendMessage(string methodName, object value = null)
     {
@@ -190,12 +173,8 @@ public class Component : Object
     public GameObject gameObject => go;
     public Transform transform => go.transform;
     public override string name { get => go.name; set => go.name = value; }
-    public string tag { get => go.tag; set => go.tag = value; }
     public bool CompareTag(string t) => go.tag == t;
     public T GetComponent<T>() => go.GetComponent<T>();
-    public Component GetComponent(Type t) => go.GetComponent(t);
-    public T[] GetComponents<T>() => go.GetComponents<T>();
-    public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
     public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
     internal virtual void Added() { }
     internal void Kill()
@@ -259,9 +238,7 @@ public class MonoBehaviour : Behaviour
         return c;
     }
     public void StopCoroutine(IEnumerator routine) { foreach (var c in cos.ToArray()) if (ReferenceEquals(c.root, routine)) c.Stop(); }
-    public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
     public void StopAllCoroutines() { foreach (var c in cos.ToArray()) c.Stop(); }
-    public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
 }
 
 // World position = parent.position + Scale(parent.lossyScale, localPosition); rotation is not part of the hierarchy math.
@@ -273,7 +250,6 @@ public class Transform : Component
     [NonSerialized] internal List<Transform> kids = new();
     public Vector3 localPosition { get => lp; set => lp = value; }
     public Vector3 localScale { get => ls; set => ls = value; }
-    public Quaternion localRotation { get => lr; set => lr = value; }
     public Quaternion rotation { get => lr; set => lr = value; }
     public Vector3 eulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
     public Vector3 lossyScale => par is null ? ls : Vector3.Scale(par.lossyScale, ls);
@@ -288,12 +264,6 @@ public class Transform : Component
     public int childCount => kids.Count;
     public Transform GetChild(int index) => kids[index];
     public void Translate(Vector3 translation) => position += translation;
-    public Transform Find(string path)
-    {
-        Transform t = this;
-        foreach (var n in path.Split('/')) if ((t = t?.kids.FirstOrDefault(k => k.name == n)) is null) return null;
-        return t;
-    }
     public void SetParent(Transform p, bool worldPositionStays = true)
     {
         Vector3 wp = position, ws = lossyScale;
@@ -346,7 +316,7 @@ static class Clone
 
     internal static GameObject Tree(GameObject s, Dictionary<object, object> map)
     {
-        var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, act = s.act };
+        var g = new GameObject(s.name) { tag = s.tag, act = s.act };
         if (s.transform is RectTransform) g.UseRect();
         map[s] = g; map[s.transform] = g.transform;
         foreach (var c in s.comps) if (!(c is Transform)) { var n = (Component)Activator.CreateInstance(c.GetType()); g.Attach(n); map[c] = n; }

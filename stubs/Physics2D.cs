@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+public enum RigidbodyType2D { Dynamic, Kinematic }
 
 public class Collider2D : Behaviour
 {
@@ -38,9 +38,7 @@ public class Rigidbody2D : Component
 public class Collision2D
 {
     public Collider2D collider { get; internal set; }
-    public GameObject gameObject => collider.go;
     public Transform transform => collider.transform;
-    public Rigidbody2D rigidbody => collider.attachedRigidbody;
 }
 
 public static class Physics2D

@@ -15,14 +15,13 @@ public static class Time
 {
     // 1/60 s; 0.02 s inside FixedUpdate and WaitForFixedUpdate resumptions.
     public static float deltaTime { get; internal set; } = 1 / 60f;
-    public static float time => (float)Engine.now;
     public static float fixedDeltaTime => 0.02f;
     public static int frameCount => Engine.frame;
 }
 
-public enum KeyCode { None = 0, Escape = 27 }
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-public struct Touch { public int fingerId; public Vector2 position; public TouchPhase phase; }
+public enum KeyCode { Escape = 27 }
+public enum TouchPhase { Moved, Ended, Canceled }
+public struct Touch { }
 
 // Fed by EngineHost.SetPointer/PressKey; the edges of a frame are those set since the last frame.
 public static class Input
@@ -35,7 +34,6 @@ public static class Input
     public static bool GetMouseButton(int button) => button == 0 && held;
     public static bool GetMouseButtonUp(int button) => button == 0 && up;
     public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-    public static int touchCount => 0;
     internal static void Set(Vector3 p, bool h) { nextPos = p; nextDown |= h && !nextHeld; nextUp |= !h && nextHeld; nextHeld = h; }
     internal static void Next()
     {
@@ -64,7 +62,7 @@ public class Camera : Behaviour
     internal override void Added() => Engine.cameras.Add(this);
 }
 
-public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 public enum SystemLanguage { Chinese, English, Japanese, Korean, Spanish, Thai, Vietnamese, ChineseSimplified, ChineseTraditional }
 
 public static class Application
@@ -119,13 +117,6 @@ public static class PlayerPrefs
     static void Set(string key, char kind, string v) { d[key] = kind + ":" + v; Save(); }
     public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
     public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-    public static float GetFloat(string key, float defaultValue = 0) => Get(key, 'f') is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-    public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
-    public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
-    public static void SetString(string key, string value) => Set(key, 's', value);
-    public static bool HasKey(string key) => d.ContainsKey(key);
-    public static void DeleteKey(string key) { d.Remove(key); Save(); }
-    public static void DeleteAll() { d.Clear(); Save(); }
     public static void Save() { Directory.CreateDirectory(Path.GetDirectoryName(file)); File.WriteAllText(file, JsonSerializer.Serialize(d)); }
 }
 
@@ -147,7 +138,6 @@ public static class Resources
         }
         return null;
     }
-    public static T Load<T>(string path) where T : Object => Load(path) as T;
 }
 
 // Public and [SerializeField] fields only (no properties, no [NonSerialized]), as Unity's.

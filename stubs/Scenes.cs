@@ -11,7 +11,6 @@ public struct Scene
     internal readonly SceneData d;
     internal Scene(SceneData d) { this.d = d; }
     public string name => d?.name;
-    public int buildIndex => d?.index ?? -1;
     public bool isLoaded => d != null && d.loaded;
     public bool IsValid() => d != null;
     public GameObject[] GetRootGameObjects() { var s = d; return Engine.objects.Where(g => !g.dead && g.sc == s && g.transform.par is null).ToArray(); }
@@ -21,8 +20,6 @@ public static class SceneManager
 {
     public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Queue(Engine.regs.Find(r => r.index == sceneBuildIndex), mode);
     public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Queue(Engine.regs.Find(r => r.name == sceneName), mode);
-    public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(sceneBuildIndex, mode);
-    public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(sceneName, mode);
     static AsyncOperation Queue(SceneReg r, LoadSceneMode mode)
     {
         if (r == null) { Debug.LogError("Scene couldn't be loaded because it has not been added to the build settings"); return null; }

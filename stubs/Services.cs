@@ -9,7 +9,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
     }
 }
 
@@ -20,7 +19,6 @@ namespace UnityEngine
         class LocalUser : ILocalUser
         {
             public void Authenticate(Action<bool> callback) { Debug.Log("Social Authenticate"); callback?.Invoke(false); }
-            public bool authenticated => false;
         }
         public static ILocalUser localUser { get; } = new LocalUser();
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
@@ -40,17 +38,14 @@ namespace UnityEngine
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Finished }
     public class ShowOptions { public Action<ShowResult> resultCallback; }
 
     public static class Advertisement
     {
         public static bool isInitialized { get; internal set; }
         public static void Initialize(string gameId, bool testMode = false) { isInitialized = true; Debug.Log("Advertisement Initialize " + gameId + (testMode ? " test" : "")); }
-        public static bool IsReady() => isInitialized;
         public static bool IsReady(string placementId) => isInitialized;
-        public static void Show() => Show(null, null);
-        public static void Show(string placementId) => Show(placementId, null);
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Advertisement Show " + placementId);
@@ -66,8 +61,6 @@ namespace Firebase.Analytics
         public static void LogEvent(string name) => UnityEngine.Debug.Log("Firebase event " + name);
         public static void LogEvent(string name, string parameterName, string parameterValue) => UnityEngine.Debug.Log("Firebase event " + name + " " + parameterName + "=" + parameterValue);
         public static void LogEvent(string name, string parameterName, int parameterValue) => LogEvent(name, parameterName, parameterValue.ToString(CultureInfo.InvariantCulture));
-        public static void LogEvent(string name, string parameterName, long parameterValue) => LogEvent(name, parameterName, parameterValue.ToString(CultureInfo.InvariantCulture));
-        public static void LogEvent(string name, string parameterName, double parameterValue) => LogEvent(name, parameterName, parameterValue.ToString(CultureInfo.InvariantCulture));
     }
 }
 

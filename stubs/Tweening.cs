@@ -66,7 +66,6 @@ public static class ShortcutExtensions
         var s = t.position;
         return Make(t, duration, k => t.position = S(Vector3.LerpUnclamped(s, endValue, E(k)), snapping));
     }
-    public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) => Axis(t, 0, endValue, duration, snapping);
     public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) => Axis(t, 1, endValue, duration, snapping);
     public static Tweener DOMoveZ(this Transform t, float endValue, float duration, bool snapping = false) => Axis(t, 2, endValue, duration, snapping);
     static Tweener Axis(Transform t, int a, float end, float duration, bool snapping)
@@ -96,7 +95,6 @@ public static class ShortcutExtensions
         var s = t.localScale;
         return Make(t, duration, k => t.localScale = Vector3.LerpUnclamped(s, endValue, E(k)));
     }
-    public static Tweener DOScale(this Transform t, float endValue, float duration) => t.DOScale(new Vector3(endValue, endValue, endValue), duration);
     public static Tweener DOFade(this Graphic g, float endValue, float duration)
     {
         float s = g.color.a;

@@ -6,25 +6,13 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     // Runtime listeners only (Instantiate does not copy them, as in Unity).
     public class UnityEvent
     {
         readonly List<UnityAction> calls = new();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-    }
-
-    public class UnityEvent<T0>
-    {
-        readonly List<UnityAction<T0>> calls = new();
-        public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
-        public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
     }
 }
 
@@ -41,13 +29,11 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public Font font;
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
         public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = sprite.rect.size; }
     }
 
@@ -60,12 +46,10 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float min, max = 1, v;
-        [System.NonSerialized] public SliderEvent onValueChanged = new SliderEvent();
-        public class SliderEvent : UnityEvent<float> { }
         public float minValue { get => min; set { min = value; Set(v); } }
         public float maxValue { get => max; set { max = value; Set(v); } }
         public float value { get => v; set => Set(value); }
-        void Set(float f) { f = Mathf.Clamp(f, min, max); if (f == v) return; v = f; onValueChanged.Invoke(f); }
+        void Set(float f) { v = Mathf.Clamp(f, min, max); }
     }
 
     [RequireComponent(typeof(RectTransform))]
