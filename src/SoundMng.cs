@@ -29,8 +29,8 @@ public class SoundMng : MonoBehaviour
 
     public void Play_HomeBgm() { HomeBgm.Play(); }
     public void Pause_HomeBgm() { HomeBgm.Pause(); }
-    // The minigame's music stands in for the home music until it stops.
-    public void Play_Mini_Bgm() { HomeBgm.Pause(); MiniBgm.Play(); }
+    public void Play_Mini_Bgm() { MiniBgm.Play(); }
+    // Nothing else restarts the home music after the minigame.
     public void Stop_Mini_Bgm() { MiniBgm.Stop(); HomeBgm.Play(); }
     public void Play_Food_Mix() { Food_Mix.Play(); }
     public void Play_Pop() { Pop.Play(); }
