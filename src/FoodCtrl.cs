@@ -227,6 +227,13 @@ public class FoodCtrl : MonoBehaviour
                 // is nine foods.
                 if ((Data.ID >= TempNum) && (Data.ID < TempNum + 9))
                 {
+                    // A food resting in the spawn zone has no ±0.2 step out of it: it jumps out.
+                    if (isMove(transform.position) == true)
+                    {
+                        WallJumpingAppearOriginal();
+                        continue;
+                    }
+
                     mMovePosition = new Vector3((transform.position.x + Random.Range(-0.2f, 0.2f)), (transform.position.y + Random.Range(-0.2f, 0.2f)), 0);
 
                     while(isMove(mMovePosition) == true)

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -297,5 +299,37 @@ public class PlayTests : TestWorld
         Assert.True(On("FanBuy1"));
         Assert.True(On("DogAngry"));
         Assert.True(On("BuyFailureText"));
+    }
+
+    // Runs the frames on another thread so that a frozen game fails the test instead of hanging it.
+    static void Frames(float seconds) => Assert.True(Task.Run(() => Commands.Wait(seconds)).Wait(TimeSpan.FromSeconds(30)), "the game froze");
+
+    static bool InSpawnZone(FoodCtrl food) => food.transform.position.x > -0.8f && food.transform.position.x < 1.1f && food.transform.position.y < -2.25f;
+
+    [Fact]
+    public void AFoodLeftInTheSpawnZoneJumpsOutAndWandersAgain()
+    {
+        Play();
+        var food = Put(1);
+        DragTo(food, new Vector3(0.15f, -3f, 0));
+        // Grabbed again while it slides back, and dropped in the zone again: it slides back into the zone.
+        Commands.Drag(0.15f, -3f, 0.15f, -3f);
+        Frames(1);
+        Assert.True(InSpawnZone(food));
+        Frames(4);
+        Assert.False(InSpawnZone(food));
+        var at = food.transform.position;
+        Frames(2.5f);
+        Assert.NotEqual(at, food.transform.position);
+
+        // A hidden stage's food resting in the zone leaves it when that stage is shown.
+        Event.TestNextStage();
+        Press("Stage2");
+        food.transform.position = new Vector3(0.15f, -2.9f, 0);
+        Frames(2.5f);
+        Assert.True(InSpawnZone(food));
+        Press("Stage1");
+        Frames(3.5f);
+        Assert.False(InSpawnZone(food));
     }
 }
