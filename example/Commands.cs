@@ -66,13 +66,15 @@ public static class Commands
         return UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.enabled && b.interactable).Select(b => b.name).ToList();
     }
 
-    /// <summary>The active texts with their strings, then the shown foods on the field: kind number, name and position.</summary>
+    /// <summary>The active texts with their strings, the toast that is up, then the shown foods on the field: kind number, name and position.</summary>
     public static string Show()
     {
         var Lines = new List<string>();
         foreach (var Text in UnityEngine.Object.FindObjectsOfType<Text>())
             if (Text.enabled && Text.text != "")
                 Lines.Add(Text.name + ": " + Text.text);
+        foreach (var Tost in UnityEngine.Object.FindObjectsOfType<TostCtrl>())
+            Lines.Add("toast: " + Tost.name);
         if (FoodMng.Instance != null && DataMng.Instance != null)
         {
             foreach (var Food in FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()])

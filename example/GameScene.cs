@@ -248,11 +248,11 @@ public static class GameScene
         Btn("Quit", Event.QuitView, Event.GameQuit);
         Btn("Cancel", Event.QuitView, Event.GameQuitCancel);
         var Toast = Go("Toast", Canvas, false);
-        Event.FoodOverText = Go("FoodOverText", Toast, false);
-        Event.ScreenShotText = Go("ScreenShotText", Toast, false);
-        Event.BuyFailureText = Go("BuyFailureText", Toast, false);
-        Event.FestivalFailureText = Go("FestivalFailureText", Toast, false);
-        Event.MovieFailureText = Go("MovieFailureText", Toast, false);
+        Event.FoodOverText = Add<TostCtrl>("FoodOverText", Toast, false).gameObject;
+        Event.ScreenShotText = Add<TostCtrl>("ScreenShotText", Toast, false).gameObject;
+        Event.BuyFailureText = Add<TostCtrl>("BuyFailureText", Toast, false).gameObject;
+        Event.FestivalFailureText = Add<TostCtrl>("FestivalFailureText", Toast, false).gameObject;
+        Event.MovieFailureText = Add<TostCtrl>("MovieFailureText", Toast, false).gameObject;
         var Fade = Img("FadeImg", Canvas);
         Fade.color = Color.black;
         Data.FadeImg = Fade.gameObject;

@@ -1370,7 +1370,7 @@ public class EventMng : MonoBehaviour
     /// </summary>
     public void TostMesseage_FoodOverSize()
     {
-        // Only one toast at a time. IsText is set here, and Start resets it.
+        // Only one toast at a time. IsText is set here, and the toast's TostCtrl clears it when it ends.
         if (IsText)
             return;
 

@@ -48,9 +48,9 @@ public class PlayTests : TestWorld
         Assert.Equal("10/10", Text("FoodCount"));
         Assert.False(On("FoodOverText"));
         Press("Blender");
+        Assert.True(On("FoodOverText"));
         Commands.Wait(5);
         Assert.Equal(10, Count);
-        Assert.True(On("FoodOverText"));
     }
 
     [Fact]
@@ -288,7 +288,7 @@ public class PlayTests : TestWorld
     }
 
     [Fact]
-    public void FanWithTooFewGemsChargesNothingAndAngersTheDog()
+    public void FanWithTooFewGemsChargesNothingAndAngersTheDogWithAToastThatEnds()
     {
         Play();
         Event.DiaChange(99);
@@ -298,6 +298,10 @@ public class PlayTests : TestWorld
         Assert.False(Data.Dia_Pan_Have[1]);
         Assert.True(On("FanBuy1"));
         Assert.True(On("DogAngry"));
+        Assert.True(On("BuyFailureText"));
+        Commands.Wait(2);
+        Assert.False(On("BuyFailureText"));
+        Press("FanBuy1");
         Assert.True(On("BuyFailureText"));
     }
 
