@@ -9,7 +9,6 @@ using Xunit;
 public class MiniGameTests : TestWorld
 {
     static MiniGameMng Mng => MiniGameMng.Instance;
-    static string Text(string name) => Find(name).GetComponent<Text>().text;
     static int Ads => EngineHost.Log.Count(l => l == "Advertisement Show rewardedVideo");
 
     // Taps so the pan (0.3 s turn) drops near the centre, or far to a side.

@@ -4,8 +4,6 @@ using Xunit;
 
 public class OfferTests : TestWorld
 {
-    static bool Shown(string name) => Find(name).activeSelf;
-
     // The offer is not up yet at after - 1 s, and is up by after + 0.5 s.
     static void Comes(string name, float after)
     {

@@ -9,11 +9,9 @@ public class PlayTests : TestWorld
 {
     static readonly Vector3 Zone = new Vector3(0.75f, 2.4f, 0);
 
-    static string Text(string name) => Find(name).GetComponent<Text>().text;
 
     static Sprite Art() => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero);
 
-    static bool On(string name) => Find(name).activeSelf;
 
     static int[] Ids => Foods.FoodCurrentList[Data.CurrentMapConverter()].Select(f => f.GetComponent<FoodCtrl>().Data.ID).ToArray();
 
@@ -46,9 +44,9 @@ public class PlayTests : TestWorld
         while (Count < 10)
             Press("Blender");
         Assert.Equal("10/10", Text("FoodCount"));
-        Assert.False(On("FoodOverText"));
+        Assert.False(Shown("FoodOverText"));
         Press("Blender");
-        Assert.True(On("FoodOverText"));
+        Assert.True(Shown("FoodOverText"));
         Commands.Wait(5);
         Assert.Equal(10, Count);
     }
@@ -61,7 +59,7 @@ public class PlayTests : TestWorld
         var a = Merge(1);
         Assert.Equal(n + 1, Count);
         Assert.Equal(2, a.Data.ID);
-        Assert.True(On("PopUp"));
+        Assert.True(Shown("PopUp"));
         Assert.Equal("Dough", Text("PopUpName"));
         Assert.Equal(2, Data.FindFoodNumber);
     }
@@ -87,10 +85,10 @@ public class PlayTests : TestWorld
         Commands.Wait(5);
         Assert.True(Data.isDifficultImage);
         int want = Data.DifficultFoodNumber;
-        Assert.True(On("Customer_Talk_Line"));
+        Assert.True(Shown("Customer_Talk_Line"));
         var wrong = Put(want == 1 ? 2 : 1);
         DragTo(wrong, Zone);
-        Assert.True(On("Angry"));
+        Assert.True(Shown("Angry"));
         Commands.Wait(1.1f);
         Assert.InRange(wrong.transform.position.y, -3, 0.6f);
         Assert.True(Data.IsDifficult);
@@ -113,8 +111,8 @@ public class PlayTests : TestWorld
         Foods.Fiver.SliderCtrl.value = 100 - Data.FiverOnSize;
         Merge(1);
         Assert.True(Data.FiverOn);
-        Assert.True(On("FiverBackground"));
-        Assert.False(On("MoneyUi"));
+        Assert.True(Shown("FiverBackground"));
+        Assert.False(Shown("MoneyUi"));
         int n = Count;
         Commands.Wait(2);
         Assert.InRange(Count, n + 3, n + 4);
@@ -123,7 +121,7 @@ public class PlayTests : TestWorld
         Commands.Wait(1);
         Assert.False(Data.FiverOn);
         Assert.Equal(0, Foods.Fiver.SliderCtrl.value);
-        Assert.True(On("MoneyUi"));
+        Assert.True(Shown("MoneyUi"));
         n = Count;
         Commands.Wait(1);
         Assert.Equal(n, Count);
@@ -145,14 +143,14 @@ public class PlayTests : TestWorld
         Event.MoneyChange(600);
         Offer();
         int money = Data.Money;
-        Assert.True(On("Granfartehr"));
-        Assert.True(On("FestivalPriceText"));
+        Assert.True(Shown("Granfartehr"));
+        Assert.True(Shown("FestivalPriceText"));
         Press("FestivalNo");
-        Assert.False(On("Granfartehr"));
+        Assert.False(Shown("Granfartehr"));
         Assert.False(Data.IsGranfartehr);
         Press("Blender");
         Commands.Wait(2.5f);
-        Assert.False(On("Granfartehr"));
+        Assert.False(Shown("Granfartehr"));
         Assert.InRange(Data.Money, money, money + 20);
         Commands.Wait(600);
         Assert.True(Data.IsGranfartehr);
@@ -163,7 +161,7 @@ public class PlayTests : TestWorld
         Press("FestivalYes");
         Assert.Equal(money - 500, Data.Money);
         Assert.True(Data.IsFestival);
-        Assert.True(On("FestivalTime"));
+        Assert.True(Shown("FestivalTime"));
         Commands.Wait(1);
         Assert.True(Data.isDifficultImage);
         var dish = Put(Data.DifficultFoodNumber);
@@ -172,7 +170,7 @@ public class PlayTests : TestWorld
         Assert.Equal(money + 2 * dish.Data.Price, Data.Money);
         Commands.Wait(60);
         Assert.False(Data.IsFestival);
-        Assert.False(On("FestivalTime"));
+        Assert.False(Shown("FestivalTime"));
         Assert.False(Data.IsGranfartehr);
     }
 
@@ -180,33 +178,33 @@ public class PlayTests : TestWorld
     public void LastDishOpensTheEndingAndStageButtonsSwitchStage()
     {
         Play();
-        Assert.False(On("Stage2"));
+        Assert.False(Shown("Stage2"));
         Merge(9);
         Assert.DoesNotContain(10, Ids);
-        Assert.True(On("Ending"));
+        Assert.True(Shown("Ending"));
         Assert.Equal(Data.TextData[87], Text("EndingText"));
-        Assert.True(On("Stage2"));
+        Assert.True(Shown("Stage2"));
         Assert.True(Data.FindFrom[1]);
         Assert.Equal(1, Foods.CurrentFoodSize[1]);
         Commands.Wait(2.5f);
         Press("Ending");
         Commands.Wait(2.6f);
-        Assert.False(On("Ending"));
+        Assert.False(Shown("Ending"));
         Press("PopUpClose");
         var bg = Event.BackGroundImage[1] = Art();
         Press("Stage2");
         Assert.Equal(eMap.Map02, Data.CurrentMap);
         Assert.Same(bg, Find("BackGround0").GetComponent<SpriteRenderer>().sprite);
-        Assert.True(On("Blender2"));
-        Assert.False(On("Blender1"));
+        Assert.True(Shown("Blender2"));
+        Assert.False(Shown("Blender1"));
         Assert.Equal("1/12", Text("FoodCount"));
         Press("Stage1");
         Assert.Equal(eMap.Map01, Data.CurrentMap);
-        Assert.True(On("Blender1"));
+        Assert.True(Shown("Blender1"));
         Event.TestDifficult();
         Press("Stage2");
         Assert.Equal(eMap.Map01, Data.CurrentMap);
-        Assert.True(On("Angry"));
+        Assert.True(Shown("Angry"));
     }
 
     [Fact]
@@ -218,15 +216,15 @@ public class PlayTests : TestWorld
         Press("FanBuy1");
         Assert.Equal(50, Data.Dia);
         Assert.True(Data.Dia_Pan_Have[1]);
-        Assert.False(On("FanBuy1"));
-        Assert.True(On("DogHappy"));
+        Assert.False(Shown("FanBuy1"));
+        Assert.True(Shown("DogHappy"));
         var fan = Event.PanImageList[1] = Art();
         Press("FanUse1");
         Assert.Same(fan, Find("Fan").GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(1, Data.CurrentPan);
-        Assert.True(On("FanOn1"));
-        Assert.False(On("FanOn0"));
-        Assert.True(On("FanUse0"));
+        Assert.True(Shown("FanOn1"));
+        Assert.False(Shown("FanOn0"));
+        Assert.True(Shown("FanUse0"));
     }
 
     [Fact]
@@ -259,11 +257,11 @@ public class PlayTests : TestWorld
         Assert.Equal("Flour", Text("PopUpName"));
         Assert.Equal(1, Data.FindFoodNumber);
         Event.TestNextStage();
-        Assert.True(On("Ending"));
-        Assert.True(On("Stage2"));
+        Assert.True(Shown("Ending"));
+        Assert.True(Shown("Stage2"));
         Event.TestFight();
         Assert.True(Data.FightOn);
-        Assert.True(On("Fight"));
+        Assert.True(Shown("Fight"));
     }
 
     [Fact]
@@ -296,13 +294,13 @@ public class PlayTests : TestWorld
         Press("FanBuy1");
         Assert.Equal(99, Data.Dia);
         Assert.False(Data.Dia_Pan_Have[1]);
-        Assert.True(On("FanBuy1"));
-        Assert.True(On("DogAngry"));
-        Assert.True(On("BuyFailureText"));
+        Assert.True(Shown("FanBuy1"));
+        Assert.True(Shown("DogAngry"));
+        Assert.True(Shown("BuyFailureText"));
         Commands.Wait(2);
-        Assert.False(On("BuyFailureText"));
+        Assert.False(Shown("BuyFailureText"));
         Press("FanBuy1");
-        Assert.True(On("BuyFailureText"));
+        Assert.True(Shown("BuyFailureText"));
     }
 
     // Runs the frames on another thread so that a frozen game fails the test instead of hanging it.

@@ -46,19 +46,19 @@ public class SaveTests : TestWorld
         StartGame(pick: false);
         Assert.Null(Find("CharacterPick"));
         Assert.Equal(eGameMode.Home, Data.CurrentGameMode);
-        Assert.True(Find("ProfileImage").activeSelf);
+        Assert.True(Shown("ProfileImage"));
         Assert.Equal(1, Data.UserPickCharagerNumber);
         Assert.Equal(money, Data.Money);
         Assert.Contains(money + " G", Commands.Show());
         Assert.Equal(0, Data.Dia);
         Assert.Equal(eMap.Map02, Data.CurrentMap);
-        Assert.True(Find("Stage2").activeSelf);
+        Assert.True(Shown("Stage2"));
         Assert.Equal(fields, Fields);
         Assert.Contains("food 10 ", Commands.Show());
         Assert.DoesNotContain("food 2 ", Commands.Show());
         Assert.True(bar > 0);
         Assert.Equal(bar, Find("FiverSlider").GetComponent<UnityEngine.UI.Slider>().value);
         Assert.True(Data.Dia_Pan_Have[1]);
-        Assert.True(Find("FanOn1").activeSelf);
+        Assert.True(Shown("FanOn1"));
     }
 }

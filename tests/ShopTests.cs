@@ -6,7 +6,6 @@ using Xunit;
 public class ShopTests : TestWorld
 {
     static int State(int n) => Find("Upgrade" + n).GetComponent<UpgradeCtrl>().State;
-    static string Text(string name) => Find(name).GetComponent<Text>().text;
     static Color Tint(string name) => Find(name).GetComponent<Image>().color;
     static int Achieved => EngineHost.Log.Count(l => l == "Social ReportProgress YOUR_ACHIEVEMENT_ID_FIRST_TRUCK_UPGRADE 100");
 
@@ -24,17 +23,17 @@ public class ShopTests : TestWorld
         Data.FoodGift[0] = true;
         Press("Food");
         Assert.Equal(new[] { 2, 1, 1, 0, 0 }, Enumerable.Range(1, 5).Select(State));
-        Assert.True(Find("Info3").activeSelf);
-        Assert.False(Find("Info4").activeSelf);
+        Assert.True(Shown("Info3"));
+        Assert.False(Shown("Info4"));
         Assert.Equal(Color.black, Tint("FoodImg4"));
-        Assert.False(Find("LastFoodPage").activeSelf);
+        Assert.False(Shown("LastFoodPage"));
 
         Press("Home");
         Data.FindFoodNumber = 48;
         Data.CurrentMap = eMap.Max;
         Press("Food");
-        Assert.False(Find("FoodPage").activeSelf);
-        Assert.True(Find("LastFoodPage").activeSelf);
+        Assert.False(Shown("FoodPage"));
+        Assert.True(Shown("LastFoodPage"));
         Assert.Equal(Color.white, Tint("LastFood3"));
         Assert.Equal(Color.black, Tint("LastFood4"));
         Press("LastFood4");
@@ -85,7 +84,7 @@ public class ShopTests : TestWorld
             Press("Upgrade1");
         Assert.Equal(10, Data.FoodLevel[1]);
         Assert.False(Commands.Press("Upgrade1"));
-        Assert.True(Find("MaxLevel1").activeSelf);
+        Assert.True(Shown("MaxLevel1"));
         money = Data.Money;
         Find("Upgrade1").GetComponent<UpgradeCtrl>().ButtonDown();
         Assert.Equal(money, Data.Money);
@@ -106,7 +105,7 @@ public class ShopTests : TestWorld
         Press("Blender");
         Assert.Equal(0, Count);
         Press("Shop");
-        Assert.False(Find("GemBlender2").activeSelf);
+        Assert.False(Shown("GemBlender2"));
         Press("GemBlender1");
         Angry();
         Press("GoldBlender1");
@@ -118,8 +117,8 @@ public class ShopTests : TestWorld
         Press("GemBlender1");
         Assert.True(Data.BlenderHave[1]);
         Assert.Equal(400, Data.Dia);
-        Assert.False(Find("GemBlender1").activeSelf || Find("GoldBlender1").activeSelf);
-        Assert.True(Find("GemBlender2").activeSelf && Find("GoldBlender2").activeSelf);
+        Assert.False(Shown("GemBlender1") || Shown("GoldBlender1"));
+        Assert.True(Shown("GemBlender2") && Shown("GoldBlender2"));
 
         Event.TestMoneyUp();
         int dia = Data.Dia;

@@ -35,6 +35,10 @@ public abstract class TestWorld : IDisposable
 
     protected static GameObject Find(string name) => Commands.Find(name);
 
+    protected static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
+    protected static bool Shown(string name) => Find(name).activeSelf;
+
     /// <summary>Puts a landed food of that number on the current stage's field.</summary>
     protected static FoodCtrl Put(int number)
     {
