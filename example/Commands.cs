@@ -30,9 +30,6 @@ public static class Commands
 
     public static void Tap(float x, float y)
     {
-        // The pan reads the press in FixedUpdate: the press lands on a frame that has a fixed step.
-        while (Math.Floor((Time.frameCount + 1) / 60.0 / Time.fixedDeltaTime + 1e-6) == Math.Floor(Time.frameCount / 60.0 / Time.fixedDeltaTime + 1e-6))
-            EngineHost.Frame();
         var p = Screen(x, y);
         EngineHost.SetPointer(p, true);
         EngineHost.Frame();

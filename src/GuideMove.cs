@@ -25,7 +25,7 @@ public class GuideMove: MonoBehaviour
         Mng.FoodCreate();
     }
 
-    private void FixedUpdate()
+    private void Update()
     {        
         // Clearing CreateOn blocks further taps until the dropped food comes to rest.
         if (Input.GetMouseButtonDown(0) && MiniGameMng.Instance.CreateOn)

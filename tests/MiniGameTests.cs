@@ -11,7 +11,8 @@ public class MiniGameTests : TestWorld
     static MiniGameMng Mng => MiniGameMng.Instance;
     static int Ads => EngineHost.Log.Count(l => l == "Advertisement Show rewardedVideo");
 
-    // Taps so the pan (0.3 s turn) drops near the centre, or far to a side.
+    // Taps so the pan (0.3 s turn) drops near the centre, or far to a side, on a frame with no
+    // fixed step (every sixth frame at 60 frames and 50 steps a second).
     static void Drop(bool side)
     {
         var g = Mng.Guide.transform;
@@ -21,7 +22,7 @@ public class MiniGameTests : TestWorld
             EngineHost.Frame();
             float x = g.position.x, q = x * Math.Sign(x - x0) + Mng.GuideSpeed * 0.3f;
             if (q > 1.91f) q = 3.82f - q;
-            if (Mng.CreateOn && x != x0 && (side ? Math.Abs(q) > 1.7f : Math.Abs(q) < 0.3f)) break;
+            if (Mng.CreateOn && x != x0 && Time.frameCount % 6 == 0 && (side ? Math.Abs(q) > 1.7f : Math.Abs(q) < 0.3f)) break;
             x0 = x;
         }
         Commands.Tap(0, 0);
