@@ -22,6 +22,15 @@ public class MoneyDataChange : MonoBehaviour
         EventMng.Instance.UiAllChange += TextDataChange;
     }
 
+    // The handlers go with the text, so the event manager no longer calls a destroyed one.
+    private void OnDestroy()
+    {
+        if (EventMng.Instance == null)
+            return;
+        EventMng.Instance.UiChangeEvent -= TextChange;
+        EventMng.Instance.UiAllChange -= TextDataChange;
+    }
+
     public void TextDataChange()
     {
         MoneyText = DataMng.Instance.TextData[MoneyTextNumber];

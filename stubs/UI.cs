@@ -27,7 +27,9 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string t = "";
+        // As in Unity, a destroyed text throws when it is set.
+        public string text { get => t; set => t = dead ? throw new System.NullReferenceException("The Text has been destroyed") : value; }
         public Font font;
     }
 

@@ -20,6 +20,11 @@ public class StartTests : TestWorld
         Assert.Contains("0 G", screen);
         Assert.Contains("0 Gems", screen);
         Assert.Contains("1.0 Version", screen);
+
+        // A destroyed money text no longer hears the money events.
+        UnityEngine.Object.Destroy(Find("Gems"));
+        Event.MoneyChange(5);
+        Assert.Contains("5 G", Commands.Show());
     }
 
     static JsonElement[] List(string file) =>
