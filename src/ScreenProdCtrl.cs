@@ -18,7 +18,10 @@ public class ScreenProdCtrl : MonoBehaviour
     private void OnEnable()
     {
         date.text = System.DateTime.Now.ToString("yyyy.MM.dd");
+        // The last showing's pictures are destroyed before new ones are loaded.
+        Destroy(ScreenShotImg.texture);
         ScreenShotImg.texture = null;
+        Destroy(ScreenShotProdImg.texture);
         ScreenShotProdImg.texture = ResourceData.LoadImage("test.png");
         ScreenShotProdImg.gameObject.SetActive(true);        
         StartCoroutine(CameraProd());

@@ -70,7 +70,14 @@ public class MiniGameTests : TestWorld
         Press("ScreenShotButton");
         Commands.Wait(3);
         Assert.True(File.Exists(Path.Combine(Folder, "test.png")));
-        Assert.NotNull(Find("ScreenShotImg").GetComponent<RawImage>().texture);
+        var shot = Find("ScreenShotImg").GetComponent<RawImage>().texture;
+        Assert.NotNull(shot);
+        Press("ScreenShotClose");
+        // A second showing releases the first one's picture.
+        Press("ScreenShotButton");
+        Commands.Wait(3);
+        Assert.False(shot);
+        Assert.True(Find("ScreenShotImg").GetComponent<RawImage>().texture);
         Press("ScreenShotClose");
         Assert.True(Mng.PopUp.activeSelf);
         Assert.Equal(dia + 30, Data.Dia);
