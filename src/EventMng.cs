@@ -845,14 +845,15 @@ public class EventMng : MonoBehaviour
     Tween mTextMove;
     Tween mTextFade;
     /// <summary>
-    /// Any earlier float-up is killed first, so rapid sales do not stack tweens on the same text.
+    /// Any earlier float-up is stopped first, so rapid sales do not stack tweens on the same text.
     /// The move and the fade each last half of CustomerTime. An example is CustomerTime 2, which
     /// gives a 1 second rise of 0.5 units.
     /// </summary>
     public void MoneyUpTextChange(int Price, Vector3 Pos)
     {
         mTextMove.Kill();
-        mTextFade.Kill();
+        // The fade is completed, so its reset puts the text back before the next rise.
+        mTextFade.Kill(true);
 
         Vector3 FristPos;
         FristPos = Pos;

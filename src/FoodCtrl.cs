@@ -124,7 +124,7 @@ public class FoodCtrl : MonoBehaviour
             {
                 if (DataMng.Instance.FiverOn == false)
                 {
-                    StartCoroutine(mMyMoveUpdate);
+                    ReStartMoveUpdate();
                 }
                 else
                 {
@@ -472,8 +472,9 @@ public class FoodCtrl : MonoBehaviour
         }
 
         // Push or DifficulPush above may have deactivated this object; StartCoroutine would throw
-        // on an inactive object.
-        if (gameObject.activeSelf == true)
+        // on an inactive object. During fever the food keeps its hop, and the fever's end starts
+        // the wander.
+        if (gameObject.activeSelf == true && DataMng.Instance.FiverOn == false)
         {
             mMyMoveUpdate = MoveUpdate();
             StartCoroutine(mMyMoveUpdate);
@@ -567,7 +568,9 @@ public class FoodCtrl : MonoBehaviour
     IEnumerator TouchEnd()
     {
         yield return new WaitForSeconds(0.3f);
-        mTouch = TouchPhase.Canceled;
+        // A food picked up again within the 0.3s stays held.
+        if (mTouch == TouchPhase.Ended)
+            mTouch = TouchPhase.Canceled;
         FoodMng.Instance.isAddOn = true;
     }
 
