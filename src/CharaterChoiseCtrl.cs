@@ -47,23 +47,23 @@ public class CharaterChoiseCtrl : MonoBehaviour
 
     public void CharaterChoise()
     {
-        Sprite mOppoChararImage = null;
+        Sprite OppoCharaterImage = null;
 
         // Any index other than 0 or 1 leaves the opponent image null.
         switch (mCharaterIndex)
         {
             case 0:
-                mOppoChararImage = CharaterImgList[1].Full_Image;
+                OppoCharaterImage = CharaterImgList[1].Full_Image;
                 break;
             case 1:
-                mOppoChararImage = CharaterImgList[0].Full_Image;
+                OppoCharaterImage = CharaterImgList[0].Full_Image;
                 break;
             default:
                 break;
         }
 
       
-        EventMng.Instance.CharaterDataInit(CharaterImgList[mCharaterIndex].Profill_Icon_Image, CharaterImgList[mCharaterIndex].Full_Image,mOppoChararImage);
+        EventMng.Instance.CharaterDataInit(CharaterImgList[mCharaterIndex].Profill_Icon_Image, CharaterImgList[mCharaterIndex].Full_Image,OppoCharaterImage);
 
         // This marks the pick as done, so later enables go through CharaterChoiseLoad.
         DataMng.Instance.TutorialProgress = 1;
@@ -76,21 +76,21 @@ public class CharaterChoiseCtrl : MonoBehaviour
     {
         mCharaterIndex = DataMng.Instance.UserPickCharagerNumber;
 
-        Sprite mOppoChararImage = null;
+        Sprite OppoCharaterImage = null;
 
         switch (mCharaterIndex)
         {
             case 0:
-                mOppoChararImage = CharaterImgList[1].Full_Image;
+                OppoCharaterImage = CharaterImgList[1].Full_Image;
                 break;
             case 1:
-                mOppoChararImage = CharaterImgList[0].Full_Image;
+                OppoCharaterImage = CharaterImgList[0].Full_Image;
                 break;
             default:
                 break;
         }
 
-        EventMng.Instance.CharaterDataInit(CharaterImgList[mCharaterIndex].Profill_Icon_Image, CharaterImgList[mCharaterIndex].Full_Image, mOppoChararImage);
+        EventMng.Instance.CharaterDataInit(CharaterImgList[mCharaterIndex].Profill_Icon_Image, CharaterImgList[mCharaterIndex].Full_Image, OppoCharaterImage);
 
         DataMng.Instance.CurrentGameMode = eGameMode.Home;
         gameObject.SetActive(false);

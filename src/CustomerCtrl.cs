@@ -94,13 +94,13 @@ public class CustomerCtrl : MonoBehaviour
             if (DataMng.Instance.IsDifficult)
             {
                 int FoodNumber = (int)DataMng.Instance.CurrentMap;
-                int dlfigetLevel;
+                int FoodIndex;
 
                 if (DataMng.Instance.IsFestival == false)
                 {
                     // The food index runs from CurrentMap-1 to CurrentMap+3. For example, map 3
                     // gives FoodList indices 2 to 6; during a festival it gives 2 to 4.
-                    dlfigetLevel = Random.Range(FoodNumber-1, FoodNumber+4);                
+                    FoodIndex = Random.Range(FoodNumber-1, FoodNumber+4);                
                     // Outside a festival, the face becomes the map's fixed customer and imgNumber
                     // follows it, so Happay and Nomal use that face.
                     SpriteImgChange();
@@ -108,10 +108,10 @@ public class CustomerCtrl : MonoBehaviour
                 else
                 {
                     mMysprite.sprite = DataMng.Instance.CustomerImageList[imgNumber];
-                    dlfigetLevel = Random.Range(FoodNumber - 1, FoodNumber + 2);
+                    FoodIndex = Random.Range(FoodNumber - 1, FoodNumber + 2);
                 }
 
-                DataMng.Instance.DifficultFoodNumber = DataMng.Instance.FoodList[dlfigetLevel].GetComponent<FoodCtrl>().Data.ID;
+                DataMng.Instance.DifficultFoodNumber = DataMng.Instance.FoodList[FoodIndex].GetComponent<FoodCtrl>().Data.ID;
                 DifficultLoadDelay(DataMng.Instance.DifficultFoodNumber);
             }
             else

@@ -202,7 +202,7 @@ public class DataMng : MonoBehaviour {
 
 
         // Parsing must come first because the fresh-save defaults below read ShopData.
-        JsonDataPser();
+        JsonDataParser();
         // Load returning false means there is no save, so a new state is built.
         if (!SaveLoadMng.Instance.Load())
         {
@@ -271,16 +271,16 @@ public class DataMng : MonoBehaviour {
     /// </summary>
     public void MiniGameLevelUpdate()
     {
-        int OpneTruck = 0;
+        int OpenTruck = 0;
         // 오픈했던 트럭이 몇번인지 체크
         for (int i = 0; i < 5; i++)
         {
             if (FindFrom[i] == true)
-                OpneTruck = i;
+                OpenTruck = i;
             else
                 break;            
         }
-        switch (OpneTruck)
+        switch (OpenTruck)
         {
             case 0:
                 MiniGameLevel = 0;
@@ -300,7 +300,7 @@ public class DataMng : MonoBehaviour {
         }
     }
 
-    public void JsonDataPser()
+    public void JsonDataParser()
     {
         
         // Resources.Load returns null for a missing asset, so each data file must exist under

@@ -53,8 +53,8 @@ public class DiaShopFoodCtrl : MonoBehaviour
         {
             // FoodList is read at number - 1 but FoodData at the number itself. For example, 45
             // reads FoodList[44] and FoodData[45].
-            GameObject mFoodTemp = DataMng.Instance.FoodList[FoodNumber - 1];
-            FoodImg.sprite = mFoodTemp.GetComponent<SpriteRenderer>().sprite;
+            GameObject FoodObj = DataMng.Instance.FoodList[FoodNumber - 1];
+            FoodImg.sprite = FoodObj.GetComponent<SpriteRenderer>().sprite;
             FoodImg.gameObject.GetComponent<FoodImageSizePath>().SizePath();
             // The food name in double quotes, followed by text entry 65.
             Info.text = '\u0022' + DataMng.Instance.FoodData[FoodNumber].Name + '\u0022' + DataMng.Instance.TextData[65];

@@ -17,7 +17,7 @@ public class EventMng : MonoBehaviour
     [SerializeField] public UnityEngine.UI.Text MoneyUpText;
     [SerializeField] public UnityEngine.UI.Text FoodCountText;
 
-    private WaitForSeconds mDelray; //지연시간 넣는 변수
+    private WaitForSeconds mDelay; //지연시간 넣는 변수
 
     private IEnumerator mDogProd; //강아지 메서드 코루틴
 
@@ -108,15 +108,15 @@ public class EventMng : MonoBehaviour
         });
         
 
-        testDifficul = DifficultCustomer();
-        testFight = Fight();
-        StartCoroutine(testDifficul);
-        StartCoroutine(testFight);
+        DifficultUpdate = DifficultCustomer();
+        FightUpdate = Fight();
+        StartCoroutine(DifficultUpdate);
+        StartCoroutine(FightUpdate);
         MovieStart();
 
         StartCoroutine(AutoPop());
 
-        mDelray = new WaitForSeconds(5);
+        mDelay = new WaitForSeconds(5);
 
         Dia_Pan_Load();
 
@@ -145,13 +145,13 @@ public class EventMng : MonoBehaviour
         if (!DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()])
             return;
 
-        StopCoroutine(testDifficul);
+        StopCoroutine(DifficultUpdate);
         DataMng.Instance.IsDifficult = true;
     }
 
     public void TestFight()
     {
-        StopCoroutine(testFight);
+        StopCoroutine(FightUpdate);
         DataMng.Instance.FightOn = true;
         DataMng.Instance.Fight.SetActive(true);
     }
@@ -171,8 +171,8 @@ public class EventMng : MonoBehaviour
         PopUp(DataMng.Instance.FindFoodNumber);
     }
 
-    private IEnumerator testDifficul;
-    private IEnumerator testFight;
+    private IEnumerator DifficultUpdate;
+    private IEnumerator FightUpdate;
     private IEnumerator MovieUpdate;
     public void TestMoneyUp()
     {
@@ -183,7 +183,7 @@ public class EventMng : MonoBehaviour
 
     public void DifficulLoad() // 코루틴 시작이 있는 load다.
     {
-        StopCoroutine(testDifficul);
+        StopCoroutine(DifficultUpdate);
         DataMng.Instance.IsDifficult = true;
     }
 
@@ -198,9 +198,9 @@ public class EventMng : MonoBehaviour
             //1분마다 시작
             yield return new WaitForSeconds(60.0f);
             yield return isEvent();
-            // mDelray is assigned in Start after this coroutine is launched. That only works
+            // mDelay is assigned in Start after this coroutine is launched. That only works
             // because the first 60 second wait ends long after Start has finished.
-            yield return mDelray;
+            yield return mDelay;
             //음식이 0개 일 때, 컨버터 칸막이 안차있으면 리턴
             if (DataMng.Instance.CurrentGameMode != eGameMode.Home || FoodMng.Instance.FoodCurrentList[DataMng.Instance.CurrentMapConverter()].Count <= 0 || !DataMng.Instance.BlenderHave[DataMng.Instance.CurrentMapConverter()] 
                 || Granfartehr.activeSelf == true || DataMng.Instance.CurrentMap == eMap.Max)
@@ -261,9 +261,9 @@ public class EventMng : MonoBehaviour
         {
             yield return new WaitForSeconds(120f);
             yield return isEvent();
-            yield return isPiver();
+            yield return isFiver();
             yield return isMagnet();
-            yield return mDelray;
+            yield return mDelay;
             //미니게임 or 이벤트 중 패스
 
             
@@ -291,8 +291,8 @@ public class EventMng : MonoBehaviour
         {
             yield return new WaitForSeconds(120f);
             yield return isEvent();
-            yield return isPiver();
-            yield return mDelray;
+            yield return isFiver();
+            yield return mDelay;
             // 광고가 실패할 경우 다시 while
             if (!UnityAdsMng.instance.ShowMovieChek())
                 continue;
@@ -342,8 +342,8 @@ public class EventMng : MonoBehaviour
         {
             yield return new WaitForSeconds(120f);
             yield return isEvent();
-            yield return isPiver();
-            yield return mDelray;
+            yield return isFiver();
+            yield return mDelay;
             // 광고가 실패할 경우 다시 while
             if (!UnityAdsMng.instance.ShowMovieChek())
                 continue;
@@ -388,8 +388,8 @@ public class EventMng : MonoBehaviour
         {
             yield return new WaitForSeconds(120f);
             yield return isEvent();
-            yield return isPiver();
-            yield return mDelray;
+            yield return isFiver();
+            yield return mDelay;
             // 광고가 실패할 경우 다시 while
             if (!UnityAdsMng.instance.ShowMovieChek())
                 continue;
@@ -447,8 +447,8 @@ public class EventMng : MonoBehaviour
 
     public void FightStart()
     {
-        testFight = Fight();
-        StartCoroutine(testFight);
+        FightUpdate = Fight();
+        StartCoroutine(FightUpdate);
     }
 
     // The fight screen's start button: leaves home and loads the minigame on top.
@@ -463,7 +463,7 @@ public class EventMng : MonoBehaviour
     }
 
     //피버 중일 때 기다린다.
-    private IEnumerator isPiver()
+    private IEnumerator isFiver()
     {
         while (true)
         {
@@ -486,9 +486,9 @@ public class EventMng : MonoBehaviour
         // minute-long complaint timer started again.
         DifficultEventOff();
         UiChangeEvent();
-        StopCoroutine(testDifficul);
-        testDifficul = DifficultCustomer();
-        StartCoroutine(testDifficul);
+        StopCoroutine(DifficultUpdate);
+        DifficultUpdate = DifficultCustomer();
+        StartCoroutine(DifficultUpdate);
     }
     // 비디오, 나중에 책 / 미니게임으로 넘어갈 때 이벤트
     public void buttonUp()
@@ -977,17 +977,17 @@ public class EventMng : MonoBehaviour
 
     IEnumerator mGranfartehr;
     IEnumerator mFestival;
-    bool mIsGranfarehr;
+    bool mIsGranfartehrCoolTime;
     /// <summary>
     /// Festival cooldown of 600 seconds, which is 10 minutes. The flag is false for the whole wait.
     /// </summary>
     IEnumerator GranfartehrCoolTime()
     {
         DataMng.Instance.IsGranfartehr = false;
-        mIsGranfarehr = true;
+        mIsGranfartehrCoolTime = true;
         yield return new WaitForSeconds(600);
         DataMng.Instance.IsGranfartehr = true;
-        mIsGranfarehr = false;
+        mIsGranfartehrCoolTime = false;
     }
     /// <summary>
     /// Calling this again while a cooldown runs restarts the full 600 seconds; the old timer is not
@@ -995,7 +995,7 @@ public class EventMng : MonoBehaviour
     /// </summary>
     public void GranfartehrCoolTimeStart()
     {
-        if(mIsGranfarehr)
+        if(mIsGranfartehrCoolTime)
         {
             StopCoroutine(mGranfartehr);
             mGranfartehr = GranfartehrCoolTime();
@@ -1323,7 +1323,7 @@ public class EventMng : MonoBehaviour
         DataMng.Instance.EffectMng.PoP(2, Dia_500.position, 500);
     }
 
-    IEnumerator CustomerAngryProdStart;
+    IEnumerator mCustomerAngryProd;
     bool mIsCustomerAngry;
     /// <summary>
     /// 출력시간 
@@ -1331,9 +1331,9 @@ public class EventMng : MonoBehaviour
     public void CustomerAngry()
     {
         if(mIsCustomerAngry)
-            StopCoroutine(CustomerAngryProdStart);
-        CustomerAngryProdStart = CustomerAngryProd();
-        StartCoroutine(CustomerAngryProdStart);
+            StopCoroutine(mCustomerAngryProd);
+        mCustomerAngryProd = CustomerAngryProd();
+        StartCoroutine(mCustomerAngryProd);
     }
 
     IEnumerator CustomerAngryProd()

@@ -42,7 +42,7 @@ public class FiverCtrl : MonoBehaviour
 		if (SliderCtrl.value >= SliderCtrl.maxValue && DataMng.Instance.IsMagnet == false && DataMng.Instance.IsFestival == false)
 		{
 			DataMng.Instance.FiverOn = true;
-			StartCoroutine(PiverOn());
+			StartCoroutine(FiverOn());
 			return true;
 		}
 
@@ -55,11 +55,11 @@ public class FiverCtrl : MonoBehaviour
 	public void  FiverStart()
     {
 		DataMng.Instance.FiverOn = true;
-		StartCoroutine(PiverOn());
+		StartCoroutine(FiverOn());
 
 	}
 
-	IEnumerator PiverOn()
+	IEnumerator FiverOn()
 	{
 		// The first fever posts the achievement once and stores the flag in PlayerPrefs.
 		if (DataMng.Instance.Achievement_FristFiver == false)

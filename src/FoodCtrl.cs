@@ -48,14 +48,14 @@ public class FoodCtrl : MonoBehaviour
         mMyCoroutineTime = new WaitForSeconds(2.0f);
         mMyCoroutineDelay = new WaitForEndOfFrame();
         mMyMoveUpdate = MoveUpdate();
-        mMyFiverUpdate = MoveRote();
+        mMyFiverUpdate = FiverUpdate();
         // (0, -2.7) is the spawn point that FirstJumpingAppear and DifficulPush also return the
         // food to.
         transform.position = new Vector3(0, -2.7f, 0);
         // Handlers are added here and never removed in the code shown, so the FoodMng singleton
         // must exist before any food wakes.
         FoodMng.Instance.FiverEvent += new FoodMng.StartFiverEvent(OldFoodFiverOn);
-        FoodMng.Instance.FiverEvent2 += new FoodMng.StartFiverEvent(ReStartMoveUpdate);
+        FoodMng.Instance.FiverEndEvent += new FoodMng.StartFiverEvent(ReStartMoveUpdate);
     }
     private void OnEnable()
     {
@@ -109,9 +109,9 @@ public class FoodCtrl : MonoBehaviour
         transform.position = new Vector3(0, -2.7f, 0);
         Vector3 TempPos = new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-3f, 0.6f), 0);
 
-        // Rerolls while the target lies in the isMove zone near the spawn point; the y < 0.6 check
+        // Rerolls while the target lies in the spawn zone; the y < 0.6 check
         // never fails because Random.Range(-3, 0.6) returns a value below 0.6.
-        while (isMove(TempPos) && TempPos.y < 0.6f)
+        while (isSpawnZone(TempPos) && TempPos.y < 0.6f)
         {
             TempPos = new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-3f, 0.6f), 0);
         }
@@ -163,9 +163,9 @@ public class FoodCtrl : MonoBehaviour
 
         Vector3 TempPos = new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-3f, 0.6f), 0);
 
-        // Rerolls until the target is outside the isMove zone, so the food never lands on the
+        // Rerolls until the target is outside the spawn zone, so the food never lands on the
         // spawn area.
-        while (isMove(TempPos) == true)
+        while (isSpawnZone(TempPos) == true)
         {
             TempPos = new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(-3f, 0.6f), 0);
         }
@@ -228,7 +228,7 @@ public class FoodCtrl : MonoBehaviour
                 if ((Data.ID >= TempNum) && (Data.ID < TempNum + 9))
                 {
                     // A food resting in the spawn zone has no ±0.2 step out of it: it jumps out.
-                    if (isMove(transform.position) == true)
+                    if (isSpawnZone(transform.position) == true)
                     {
                         WallJumpingAppearOriginal();
                         continue;
@@ -236,7 +236,7 @@ public class FoodCtrl : MonoBehaviour
 
                     mMovePosition = new Vector3((transform.position.x + Random.Range(-0.2f, 0.2f)), (transform.position.y + Random.Range(-0.2f, 0.2f)), 0);
 
-                    while(isMove(mMovePosition) == true)
+                    while(isSpawnZone(mMovePosition) == true)
                     {
                         mMovePosition = new Vector3((transform.position.x + Random.Range(-0.2f, 0.2f)), (transform.position.y + Random.Range(-0.2f, 0.2f)), 0);
                     }
@@ -283,7 +283,7 @@ public class FoodCtrl : MonoBehaviour
         {
             StopCoroutine(mMyMoveUpdate);
             StopCoroutine(mMyFiverUpdate);
-            mMyFiverUpdate = MoveRote();
+            mMyFiverUpdate = FiverUpdate();
             StartCoroutine(mMyFiverUpdate);
         }
     }
@@ -302,7 +302,7 @@ public class FoodCtrl : MonoBehaviour
         
     }
 
-    IEnumerator MoveRote()
+    IEnumerator FiverUpdate()
     {
         while (IsFirstJumping == false)
         {
@@ -333,19 +333,19 @@ public class FoodCtrl : MonoBehaviour
 
         // Each 0.35s hop ends before the 0.4s wait, so hops don't overlap; moving right then left
         // keeps the food around where it started.
-        float mTime = 0.35f;
+        float HopTime = 0.35f;
 
         WaitForSeconds TempTime = new WaitForSeconds(0.4f);
         while (DataMng.Instance.FiverOn)
         {
             if (Right == true)
             {
-                transform.DOJump(transform.position + Vector3.right * 0.1f, 0.2f, 1, mTime);
+                transform.DOJump(transform.position + Vector3.right * 0.1f, 0.2f, 1, HopTime);
                 Right = false;
             }
             else
             {
-                transform.DOJump(transform.position + Vector3.left * 0.1f, 0.2f, 1, mTime);
+                transform.DOJump(transform.position + Vector3.left * 0.1f, 0.2f, 1, HopTime);
                 Right = true;
             }
             yield return TempTime;
@@ -494,14 +494,14 @@ public class FoodCtrl : MonoBehaviour
 
         // A release outside the field, or inside the spawn zone, either delivers the food to the
         // customer or sends it back.
-        if (transform.position.y > 1f || transform.position.y < -3.8f || transform.position.x < -2f || transform.position.x > 2f || isMove(transform.position) == true)
+        if (transform.position.y > 1f || transform.position.y < -3.8f || transform.position.x < -2f || transform.position.x > 2f || isSpawnZone(transform.position) == true)
         {
             if (DataMng.Instance.isDifficultImage == true)
             {
                
                 // The customer zone accepts only the requested dish; during a festival it pays
                 // double and the request stays on.
-                if (isDifficult(transform.position) == true && DataMng.Instance.DifficultFoodNumber == Data.ID)
+                if (isCustomerZone(transform.position) == true && DataMng.Instance.DifficultFoodNumber == Data.ID)
                 {
                     if (DataMng.Instance.IsFestival == false)
                     {
@@ -519,7 +519,7 @@ public class FoodCtrl : MonoBehaviour
                 }
                 else
                 {
-                    if(isDifficult(transform.position) == true)
+                    if(isCustomerZone(transform.position) == true)
                     {
                         WallJumpingAppearOriginal();
                         mTouch = TouchPhase.Canceled;
@@ -577,7 +577,7 @@ public class FoodCtrl : MonoBehaviour
     /// <summary>
     /// Spawn zone near the bottom centre where idle foods may not rest.
     /// </summary>
-    bool isMove(Vector3 Pos)
+    bool isSpawnZone(Vector3 Pos)
     {
         if (Pos.x > -0.8f && Pos.x < 1.1f && Pos.y < -2.25f)
         {
@@ -588,7 +588,7 @@ public class FoodCtrl : MonoBehaviour
     /// <summary>
     /// Customer drop zone at the top right.
     /// </summary>
-    bool isDifficult(Vector3 Pos)
+    bool isCustomerZone(Vector3 Pos)
     {
         if (Pos.x > -0.5f && Pos.x < 2.5f && Pos.y > 1.5f && Pos.y < 3.2f)
         {

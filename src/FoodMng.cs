@@ -19,7 +19,7 @@ public class FoodMng : MonoBehaviour
 
     public delegate void StartFiverEvent();
     public event StartFiverEvent FiverEvent;
-    public event StartFiverEvent FiverEvent2;
+    public event StartFiverEvent FiverEndEvent;
 
     public GameObject FoodPrefab;
     public FiverCtrl Fiver;
@@ -136,6 +136,6 @@ public class FoodMng : MonoBehaviour
 
     public void MoveReStart()
     {
-        FiverEvent2?.Invoke();
+        FiverEndEvent?.Invoke();
     }
 }

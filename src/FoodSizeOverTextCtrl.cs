@@ -16,11 +16,11 @@ public class FoodSizeOverTextCtrl : MonoBehaviour
     {
         // The NPC is UI, so its world position is changed into screen space before it is tweened.
         Npc.transform.position = Camera.main.WorldToScreenPoint(new Vector3(10, -1.5f, 0));
-        Vector3 TempTransform = Camera.main.WorldToScreenPoint(new Vector3(0, -1.5f, 0));
+        Vector3 TempPos = Camera.main.WorldToScreenPoint(new Vector3(0, -1.5f, 0));
         FestivalPriceText.font = DataMng.Instance.MyFont;
         FestivalPriceText.text = DataMng.Instance.TextData[86]+ DataMng.Instance.FestivalPrice[DataMng.Instance.CurrentMapConverter()].ToString() + DataMng.Instance.TextData[25];
 
-        Npc.transform.DOMove(TempTransform, 2f).OnComplete(delegate
+        Npc.transform.DOMove(TempPos, 2f).OnComplete(delegate
         {
             NpcTalk.SetActive(true);
         });

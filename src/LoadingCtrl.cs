@@ -21,25 +21,25 @@ public class LoadingCtrl : MonoBehaviour
         StartCoroutine(StartLoading("GameScene",1f));
         
     }
-    IEnumerator StartLoading(string LoadingSceneName, float AndTime)
+    IEnumerator StartLoading(string LoadingSceneName, float WaitTime)
     {
-        AsyncOperation mNextScene = SceneManager.LoadSceneAsync(LoadingSceneName);
+        AsyncOperation NextScene = SceneManager.LoadSceneAsync(LoadingSceneName);
         // With activation held back, progress stops at 0.9 and isDone stays false, so the loop
         // breaks at 0.9 itself.
-        mNextScene.allowSceneActivation = false;
+        NextScene.allowSceneActivation = false;
 
-        while (!mNextScene.isDone)
+        while (!NextScene.isDone)
         {
-            Slid.value = mNextScene.progress;
+            Slid.value = NextScene.progress;
 
-            if (mNextScene.progress >= 0.9f)
+            if (NextScene.progress >= 0.9f)
             {
                 break;
             }
             yield return null;
         }
 
-        yield return new WaitForSeconds(AndTime);
+        yield return new WaitForSeconds(WaitTime);
         System.GC.Collect();
         // Fills the rest of the bar, from 0.9 to 1, over about 0.1s.
         while(true)
@@ -57,7 +57,7 @@ public class LoadingCtrl : MonoBehaviour
         {
             // The scene can only be made active after activation is allowed and the load has
             // finished, so the switch waits a frame.
-            mNextScene.allowSceneActivation = true;
+            NextScene.allowSceneActivation = true;
             StartCoroutine(SceneChange(LoadingSceneName));
         });
     }
