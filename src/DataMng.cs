@@ -306,10 +306,10 @@ public class DataMng : MonoBehaviour {
         // Resources.Load returns null for a missing asset, so each data file must exist under
         // Resources.
         string JsonObj              = Resources.Load("Obj_Data").ToString();
-        cObj_DataList ObjData       = JsonUtility.FromJson<cObj_DataList>(JsonObj.Replace('"', '"'));
+        cObj_DataList ObjData       = JsonUtility.FromJson<cObj_DataList>(JsonObj);
 
         JsonObj                     = Resources.Load("Obj_Upgrade").ToString();
-        cobj_UpgradeDataList UpData = JsonUtility.FromJson<cobj_UpgradeDataList>(JsonObj.Replace('"', '"'));
+        cobj_UpgradeDataList UpData = JsonUtility.FromJson<cobj_UpgradeDataList>(JsonObj);
         
         // A stored 1, or no key at all, triggers detection from the system language, and the
         // result is saved.
@@ -378,97 +378,97 @@ public class DataMng : MonoBehaviour {
                 MyFont = Resources.Load("SDSwaggerTTF") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_Korean").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_Korean").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_Korean").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             case eLanguage.Japanese:
                 MyFont = Resources.Load("NotoMono-Regular") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_Japanese").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_Japanese").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_Japanese").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             case eLanguage.ChineseSimplified:
                 MyFont = Resources.Load("NotoMono-Regular") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_Chinese").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_Chinese").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_Chinese").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             case eLanguage.ChineseTraditional:
                 MyFont = Resources.Load("NotoMono-Regular") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_ChineseTraditional").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_ChineseTraditional").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_ChineseTraditional").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             case eLanguage.Spanish:
                 MyFont = Resources.Load("NotoMono-Regular") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_Spanish").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_Spanish").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_Spanish").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             case eLanguage.Vietnamese:
                 MyFont = Resources.Load("NotoMono-Regular") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_Vietnamese").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_Vietnamese").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_Vietnamese").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             case eLanguage.Thai:
                 MyFont = Resources.Load("NotoMono-Regular") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_Thai").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_Thai").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_Thai").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
             default:
                 MyFont = Resources.Load("SDSwaggerTTF") as Font;
 
                 JsonObj = Resources.Load("FoodInformation_English").ToString();
-                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj.Replace('"', '"'));
+                FoodData = JsonUtility.FromJson<cFood_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("ShopData_English").ToString();
-                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj.Replace('"', '"'));
+                ShopData = JsonUtility.FromJson<cShop_DataList>(JsonObj);
 
                 JsonObj = Resources.Load("LanguageText_English").ToString();
-                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj.Replace('"', '"'));
+                LanguageData = JsonUtility.FromJson<cLanguage_DataList>(JsonObj);
                 break;
         }
 

@@ -19,8 +19,7 @@ public class DustMoveCtrl : MonoBehaviour
     {
         // Drifts 0.01 up and right every frame, so the speed depends on frame rate. z is forced to
         // 0.
-        Vector3 mTempPpos = new Vector3(transform.position.x + 0.01f, transform.position.y + 0.01f, 0.0f);
-        transform.position = mTempPpos;
+        transform.position = new Vector3(transform.position.x + 0.01f, transform.position.y + 0.01f, 0.0f);
         // Once fully faded, it snaps back to the parent plus the start offset.
         if (mSprite.color.a <= 0)
         {

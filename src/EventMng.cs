@@ -710,7 +710,7 @@ public class EventMng : MonoBehaviour
     public void HomeObjecktActive(bool isTrue)
     {
         FoodMng.Instance.SpriteActive(isTrue);
-        DataMng.Instance.Customer.GetComponent<CustomerMng>().SpriteActive(isTrue);
+        DataMng.Instance.Customer.SpriteActive(isTrue);
 
         DataMng.Instance.HomeBackround_Fire.SetActive(isTrue);
 
@@ -855,18 +855,15 @@ public class EventMng : MonoBehaviour
         // The fade is completed, so its reset puts the text back before the next rise.
         mTextFade.Kill(true);
 
-        Vector3 FristPos;
-        FristPos = Pos;
-
         MoneyUpText.enabled = true;
-        MoneyUpText.GetComponent<Text>().color = new Color(0,0,0, 1);
+        MoneyUpText.color = new Color(0,0,0, 1);
         MoneyUpText.text = "+ "+ Price;
         mTextMove = MoneyUpText.gameObject.transform.DOMoveY(MoneyUpText.gameObject.transform.position.y + 0.5f,DataMng.Instance.CustomerTime * 0.5f);
-        mTextFade = MoneyUpText.GetComponent<Text>().DOFade(0, DataMng.Instance.CustomerTime * 0.5f).OnComplete(() =>
+        mTextFade = MoneyUpText.DOFade(0, DataMng.Instance.CustomerTime * 0.5f).OnComplete(() =>
         {
             // On finish the text snaps back to Pos as passed in, not to where it started this
             // time.
-            MoneyUpText.gameObject.transform.position = FristPos;
+            MoneyUpText.gameObject.transform.position = Pos;
             MoneyUpText.enabled = false;
         });
     }
@@ -1174,11 +1171,11 @@ public class EventMng : MonoBehaviour
         DogIdle.SetActive(false);
         DogAngry.SetActive(false);
         DogHappy.SetActive(true);
-        Dog_Orig.GetComponent<UnityEngine.UI.Image>().sprite = Dog_IdleImage;
+        Dog_Orig.sprite = Dog_IdleImage;
         yield return new WaitForSeconds(1.0f);
         DogHappy.SetActive(false);
         DogIdle.SetActive(true);
-        Dog_Orig.GetComponent<UnityEngine.UI.Image>().sprite = Dog_IdleImage;
+        Dog_Orig.sprite = Dog_IdleImage;
         SaveLoadMng.Instance.Save();
     }
 
@@ -1188,11 +1185,11 @@ public class EventMng : MonoBehaviour
         DogIdle.SetActive(false);
         DogHappy.SetActive(false); 
         DogAngry.SetActive(true);
-        Dog_Orig.GetComponent<UnityEngine.UI.Image>().sprite = Dog_AngryImage;
+        Dog_Orig.sprite = Dog_AngryImage;
         yield return new WaitForSeconds(1.0f);
         DogAngry.SetActive(false);
         DogIdle.SetActive(true);
-        Dog_Orig.GetComponent<UnityEngine.UI.Image>().sprite = Dog_IdleImage;
+        Dog_Orig.sprite = Dog_IdleImage;
     }
 
     //캐릭터 데이터 셋팅

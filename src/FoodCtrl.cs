@@ -507,12 +507,12 @@ public class FoodCtrl : MonoBehaviour
                     {
                         DataMng.Instance.IsDifficult = false;
                         EventMng.Instance.DifficultOff();
-                        DataMng.Instance.Customer.GetComponent<CustomerMng>().Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0f), Data.Price, 1);
+                        DataMng.Instance.Customer.Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0f), Data.Price, 1);
                     }
                     else
                     {
                         EventMng.Instance.DifficultOff();
-                        DataMng.Instance.Customer.GetComponent<CustomerMng>().Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0f), Data.Price * 2, 1);
+                        DataMng.Instance.Customer.Customer_Pick_MoneyUp(new Vector3(0.75f, 2.66f, 0f), Data.Price * 2, 1);
                     }
 
                     DifficulPush();
