@@ -448,9 +448,9 @@ public class FoodCtrl : MonoBehaviour
             EventMng.Instance.PopUp(Data.ID);
         }
 
-        // A finished dish is ID CurrentMap + 9; ID 46 while stage 5 is still locked also finishes
-        // the stage.
-        if((Data.ID == ((int)DataMng.Instance.CurrentMap + 9) && DataMng.Instance.CurrentMap != eMap.Max) || (!DataMng.Instance.FindFrom[5] && Data.ID == 46))// 샌드위치가 만들어졌을 때 다음 스테이지로 이동
+        // A finished dish is ID CurrentMap + 9; ID 46 (eMap.Max) while stage 5 is still locked also
+        // finishes the stage.
+        if((Data.ID == ((int)DataMng.Instance.CurrentMap + 9) && DataMng.Instance.CurrentMap != eMap.Max) || (!DataMng.Instance.FindFrom[5] && Data.ID == (int)eMap.Max))// 샌드위치가 만들어졌을 때 다음 스테이지로 이동
         {
             // Pooling this food stops its TouchEnd, so the merge window is reopened here.
             FoodMng.Instance.isAddOn = true;

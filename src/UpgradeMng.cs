@@ -46,7 +46,7 @@ public class UpgradeMng : MonoBehaviour
         if (DataMng.Instance.CurrentMap != eMap.Max)
             DataUpdate((int)DataMng.Instance.CurrentMap);
         else        
-            DataUpdate(37);        
+            DataUpdate((int)eMap.Map05);        
     }
 
     /// <summary>
