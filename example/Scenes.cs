@@ -15,7 +15,7 @@ public static class Scenes
     static List<GameObject> mRoots = new List<GameObject>();
 
     public static Sprite Blank { get { if (!mBlank) mBlank = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f)); return mBlank; } }
-    public static AudioClip Clip { get { if (!mClip) mClip = new AudioClip { name = "Blank", length = 0.1f }; return mClip; } }
+    public static AudioClip Clip { get { if (!mClip) mClip = new AudioClip { name = "Blank" }; return mClip; } }
 
     // Build index 0 FristScene, 1 LoadScene, 2 GameScene, 3 MiniGameScene.
     public static void Register()

@@ -973,7 +973,6 @@ public class EventMng : MonoBehaviour
     public GameObject Festival;
 
     IEnumerator mGranfartehr;
-    IEnumerator mFestival;
     bool mIsGranfartehrCoolTime;
     /// <summary>
     /// Festival cooldown of 600 seconds, which is 10 minutes. The flag is false for the whole wait.

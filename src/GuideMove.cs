@@ -8,7 +8,6 @@ public class GuideMove: MonoBehaviour
 {
     private Animator mMyAni;
     private bool misLeft;
-    private Touch mTempTouch;
     public MiniGameMng Mng;
     public Sprite FristPanImg;
     public RuntimeAnimatorController AnimatorController;       

@@ -36,7 +36,6 @@ public class MiniGameMng : MonoBehaviour
     public bool GameEnd;   
     public float GuideSpeed;
 
-    string mTimeStr;
     public List<GameObject> mCurrentPool;
     public List<GameObject> Pool;
 

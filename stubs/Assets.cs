@@ -120,17 +120,15 @@ public class Sprite : Object
 
 public class Font : Object { }
 
-public class AudioClip : Object { public float length; }
+public class AudioClip : Object { }
 
 public class AudioSource : Behaviour
 {
     public AudioClip clip;
     public bool loop;
-    [NonSerialized] bool play, paused;
-    [NonSerialized] double end, left, shots;
-    public void Play() { play = clip != null; paused = false; end = Engine.now + (clip?.length ?? 0); }
-    public void Pause() { if (!play) return; paused = true; play = false; left = end - Engine.now; }
-    public void Stop() { play = paused = false; shots = 0; }
+    public void Play() { }
+    public void Pause() { }
+    public void Stop() { }
 }
 
 // Filled by the host: each state's clip length in seconds and the animation-event method sent at its end.

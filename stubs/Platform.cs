@@ -21,7 +21,6 @@ public static class Time
 
 public enum KeyCode { Escape = 27 }
 public enum TouchPhase { Moved, Ended, Canceled }
-public struct Touch { }
 
 // Fed by EngineHost.SetPointer/PressKey; the edges of a frame are those set since the last frame.
 public static class Input
