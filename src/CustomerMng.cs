@@ -23,7 +23,6 @@ public class CustomerMng : MonoBehaviour
     public Text             FestivalPrice;
 
 
-    WaitForSeconds          CustomerHappayTime;
 
 
     float FestivalMoney;
@@ -74,7 +73,6 @@ public class CustomerMng : MonoBehaviour
             }
         }
 
-        CustomerHappayTime = new WaitForSeconds(0.5f);
 
 
 

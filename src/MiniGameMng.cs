@@ -39,7 +39,6 @@ public class MiniGameMng : MonoBehaviour
     public List<GameObject> mCurrentPool;
     public List<GameObject> Pool;
 
-    float mCurrentTime;
     public int mCreateSize;
     public GameObject PanFood;
     public GameObject PopUp;
@@ -83,7 +82,6 @@ public class MiniGameMng : MonoBehaviour
     }
     public void ReStart()
     {
-        mCurrentTime = 0;
         mCreateSize = 0;
         GuideSpeed = 2;
         IsGameEnd = false;
@@ -118,7 +116,6 @@ public class MiniGameMng : MonoBehaviour
         if (GameEnd)
             return;
 
-        mCurrentTime += Time.deltaTime;
         Pool[0].transform.position = PanFood.transform.position;        
 
         // IsGameEnd is set by a food touching the Finish trigger. GameEnd then makes this block
@@ -189,7 +186,6 @@ public class MiniGameMng : MonoBehaviour
         TextChange();
         // Each drop speeds the pan by 0.25, so after 8 drops the speed is 2 + 8 * 0.25 = 4.
         GuideSpeed = GuideSpeed + 0.25f;
-        mCurrentTime = 0;
         SoundMng.Instance.Play_Mini_Swing();        
     }
 
@@ -327,7 +323,6 @@ public class MiniGameMng : MonoBehaviour
         }
         mCurrentPool.Clear();
 
-        mCurrentTime = 0;
         mCreateSize = 0;
         GuideSpeed = 2;
         IsGameEnd = false;

@@ -43,7 +43,7 @@ public class Object
     public static T Instantiate<T>(T original, Transform parent) where T : Object
     {
         var src = original as GameObject ?? (original as Component)?.go;
-        if (src is null) return (T)((Object)original).MemberwiseClone();
+        if (src is null) return (T)original.MemberwiseClone();
         var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
         var g = Clone.Tree(src, map);
         foreach (var kv in map) if (kv.Key is Component c) Clone.Fields(c, kv.Value, map);
