@@ -15,7 +15,6 @@ public static class Time
 {
     // 1/60 s; 0.02 s inside FixedUpdate and WaitForFixedUpdate resumptions.
     public static float deltaTime { get; internal set; } = 1 / 60f;
-    public static float fixedDeltaTime => 0.02f;
     public static int frameCount => Engine.frame;
 }
 

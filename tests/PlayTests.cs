@@ -9,9 +9,7 @@ public class PlayTests : TestWorld
 {
     static readonly Vector3 Zone = new Vector3(0.75f, 2.4f, 0);
 
-
     static Sprite Art() => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero);
-
 
     static int[] Ids => Foods.FoodCurrentList[Data.CurrentMapConverter()].Select(f => f.GetComponent<FoodCtrl>().Data.ID).ToArray();
 
